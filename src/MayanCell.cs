@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace MorayGameJam;
+
+public class MayanCell : MonoBehaviour {
+}
