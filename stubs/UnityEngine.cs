@@ -24,7 +24,6 @@ public class GameObject : Object {
 	public bool activeSelf = true;
 	public Transform transform;
 
-
 	public GameObject() {
 		scene.Add(this);
 		transform = AddComponent<Transform>();
