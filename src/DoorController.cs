@@ -81,6 +81,9 @@ public class DoorController : MonoBehaviour,EntityEventSubscriber {
 		//Event for the Eclipse Phase Change
 		if (_event.GetType() == typeof(EclipsePhaseChange))
 		{
+			if (doorOpen && !animation.IsPlaying("Open")) {
+				animation["Open"].time = animation["Open"].length;
+			}
 			this.doorOpen = moonTimer.CrtPhase == EclipseType;
 			if(doorOpen)
 			{

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine, which is not rebuilt: only the members that are called.
+// A plain stand-in for the Unity engine: only the members called.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -104,6 +104,8 @@ public class Canvas : Component {
 
 public class AnimationState {
 	public float speed = 1;
+	public float time;
+	public float length = 1;
 }
 
 public class Animation : Component {
@@ -119,6 +121,10 @@ public class Animation : Component {
 
 	public void Play(string name) {
 		playing = name;
+	}
+
+	public void Stop() {
+		playing = null;
 	}
 
 	public bool IsPlaying(string name) {

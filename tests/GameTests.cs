@@ -7,12 +7,15 @@ public class GameTests {
 
 	[Fact]
 	public void DoorIsOpenOnlyInItsPhase() {
+		Animation animation = level.door.GetComponent<Animation>();
 		Assert.False(level.door.CheckCollision());
 		level.moonTimer.CrtPhase = EclipsePhase.Full;
 		Assert.True(level.door.CheckCollision());
+		animation.Stop();
 		level.moonTimer.CrtPhase = EclipsePhase.Half;
 		Assert.False(level.door.CheckCollision());
-		Assert.Equal(-1, level.door.GetComponent<Animation>()["Open"].speed);
+		Assert.Equal(-1, animation["Open"].speed);
+		Assert.Equal(1, animation["Open"].time);
 	}
 
 	[Fact]
